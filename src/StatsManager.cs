@@ -1,0 +1,10 @@
+using UnityEngine;
+using SerializableClasses;
+
+/// <summary>
+/// Holds the game's live stats.
+/// </summary>
+public class StatsManager : MonoBehaviour
+{
+	public StatProfileNew statsProfile = new StatProfileNew ();
+}
