@@ -80,6 +80,7 @@ public class LegacySaveManager {
 
 	// =============================== Init ===============================
 	public LegacySaveManager() {
+		_thisDeviceFileName = GetFileName (SystemInfo.deviceName, SystemInfo.deviceUniqueIdentifier);
 		CreateEventListeners (true);
 	}
 
@@ -247,8 +248,9 @@ public class LegacySaveManager {
 		// Setting profilesHaveBeenLoaded here is what allows SaveProfile to write afterwards.
 		log = "========== Loading Profiles ==========\n\n";
 
-		StatProfile deserializedProfile = null;
+		StatProfile deserializedProfile = DeserializeFiles (FindFilesInDirectory (Application.persistentDataPath, true)).FirstOrDefault () ?? new StatProfile ();
 		thisDeviceProfile = deserializedProfile;
+		otherDeviceProfiles = DeserializeFiles (FindFilesInDirectory (Application.persistentDataPath, false));
 
 		// Flag that we should not save to use to the cloud
 		profilesHaveBeenLoaded = true;
@@ -270,9 +272,7 @@ public class LegacySaveManager {
 			// The extension check is an exact, case-sensitive string comparison against
 			// protoBufFileExtention.
 			if(file != null && file.Extension == protoBufFileExtention){
-				// Matching is by file name against thisDeviceFileName. While that is null, no name
-				// equals it, so forThisDevice returns an empty list and every .alto file counts as
-				// another device's.
+				// Matching is by file name against thisDeviceFileName.
 				if(forThisDevice && file.Name == thisDeviceFileName) {
 					fileList.Add(file);
 				}
