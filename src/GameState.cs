@@ -1,0 +1,7 @@
+public enum GameState
+{
+	TitleScreen,
+	Gameplay,
+	Pause,
+	PhotoMode
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Player : MonoBehaviour
+{
+	public bool wingsuitOut;
+
+	public void ToggleWingsuit ()
+	{
+		wingsuitOut = !wingsuitOut;
+	}
+}
