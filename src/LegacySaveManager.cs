@@ -357,11 +357,10 @@ public class LegacySaveManager {
 		try{
 			// true overwrites an existing destination.
 			File.Copy (source, destination, true);
-		}catch (Exception e){
-			log = string.Format ("Could not copy file from: \n{0} \nto: \n{1}\ndue to the following exception: {2}", source, destination, e.ToString());
-		}finally{
 			File.SetLastWriteTime (destination, dt);
 			success = true;
+		}catch (Exception e){
+			log = string.Format ("Could not copy file from: \n{0} \nto: \n{1}\ndue to the following exception: {2}", source, destination, e.ToString());
 		}
 
 		return success;
@@ -468,7 +467,7 @@ public class LegacySaveManager {
 	/// '?', so IDs that differ only there hash alike. A null st throws.
 	/// </summary>
 	public string GetHash(string st) {
-		MD5 md5 = MD5.Create ();
+		using MD5 md5 = MD5.Create ();
 		byte[] encodedPassword = Encoding.ASCII.GetBytes (st);
 		byte[] hash = md5.ComputeHash (encodedPassword);
 		
