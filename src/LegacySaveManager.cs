@@ -297,7 +297,7 @@ public class LegacySaveManager {
 			StatProfile profile = Deserialize (fileList [i].FullName);
 			if(profile == null){
 				log = "Extracted profile was null - could be still downloading\n";
-			}else if (String.IsNullOrEmpty(profile.deviceName) && profile._metersTravelled == 0) {
+			}else if (String.IsNullOrEmpty(profile.deviceName) && profile._metersTravelled == 0 && profile._coins == 0) {
 				log = "Extracted profile was empty, deleting file\n";
 				try{
 					File.Delete(fileList[i].FullName);

@@ -54,6 +54,15 @@ public class SaveTests : SceneTest
 	}
 
 	[Fact]
+	public void VideoCoinsSavedBeforeAnyRideComeBackAtNextStart ()
+	{
+		Make<WatchVideoForCoinsButton> ().SendMessage ("OnClick");
+		saveManager.gameObject.SendMessage ("OnApplicationPause", true);
+		Restart ();
+		Assert.Equal (Singleton<ShopManager>.Instance.videoReward, Stats.coins);
+	}
+
+	[Fact]
 	public void SaveBeforeAnyLoadWritesNothing ()
 	{
 		LegacySaveManager manager = new LegacySaveManager ();
