@@ -220,7 +220,7 @@ public class LegacySaveManager {
 
 		// The label is "local" only when directory is exactly the persistentDataPath string. Any
 		// other path is logged as "cloud".
-		log = string.Format("Serializing profile to {0} file...\n", directory == Application.persistentDataPath ? "local" : "cloud"); ;
+		log = string.Format("Serializing profile to {0} file...\n", directory == Application.persistentDataPath ? "local" : "cloud");
 
 		try {
 			using(var file = new FileStream(filePath, FileMode.Create)) {
@@ -248,8 +248,7 @@ public class LegacySaveManager {
 		// Setting profilesHaveBeenLoaded here is what allows SaveProfile to write afterwards.
 		log = "========== Loading Profiles ==========\n\n";
 
-		StatProfile deserializedProfile = DeserializeFiles (FindFilesInDirectory (Application.persistentDataPath, true)).FirstOrDefault () ?? new StatProfile ();
-		thisDeviceProfile = deserializedProfile;
+		thisDeviceProfile = DeserializeFiles (FindFilesInDirectory (Application.persistentDataPath, true)).FirstOrDefault () ?? new StatProfile ();
 		otherDeviceProfiles = DeserializeFiles (FindFilesInDirectory (Application.persistentDataPath, false));
 
 		// Flag that we should not save to use to the cloud
@@ -393,10 +392,7 @@ public class LegacySaveManager {
 	/// Counts every file in persistentDataPath, whatever its extension.
 	/// </summary>
 	public int CountFiles() {
-		int numFiles = 0;
-		numFiles = Directory.GetFiles (Application.persistentDataPath).Length;
-		
-		return numFiles;
+		return Directory.GetFiles (Application.persistentDataPath).Length;
 	}
 
 	private bool IsDownloadingCloudFile(string directory, string name) {
