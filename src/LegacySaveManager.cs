@@ -464,8 +464,8 @@ public class LegacySaveManager {
 	/// </summary>
 	public string GetHash(string st) {
 		using MD5 md5 = MD5.Create ();
-		byte[] encodedPassword = Encoding.ASCII.GetBytes (st);
-		byte[] hash = md5.ComputeHash (encodedPassword);
+		byte[] asciiBytes = Encoding.ASCII.GetBytes (st);
+		byte[] hash = md5.ComputeHash (asciiBytes);
 		
 		StringBuilder stringBuilder = new StringBuilder ();
 		for (int i = 0; i < hash.Length; i++) {
